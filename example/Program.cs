@@ -1,4 +1,4 @@
-// The start: does the loader's and the game's part, then plays a level.
+// The start: the loader's and the game's part, then a level played.
 using Celeste;
 using Celeste.Mod;
 using Celeste.Mod.exampleMod.Entities;

@@ -52,7 +52,7 @@ public class SaveData {
     public Assists Assists;
 }
 
-// A super dash (Assists.SuperDashing) lasts longer and keeps its speed at the end.
+// A super dash (Assists.SuperDashing) lasts longer and keeps its speed.
 public class Player : Actor {
     public const int StNormal = 0, StDash = 2;
     public Vector2 Speed;

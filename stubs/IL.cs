@@ -2,7 +2,6 @@
 using HarmonyLib;
 using MonoMod.Cil;
 using MonoMod.RuntimeDetour;
-using CelestePlayer = Celeste.Player;
 
 namespace IL.Celeste;
 
@@ -10,12 +9,12 @@ public static class Player {
     private static ILHook dashBegin, dashUpdate;
 
     public static event ILContext.Manipulator DashBegin {
-        add => dashBegin = new ILHook(AccessTools.Method(typeof(CelestePlayer), "DashBegin"), value);
+        add => dashBegin = new ILHook(AccessTools.Method(typeof(global::Celeste.Player), "DashBegin"), value);
         remove => dashBegin.Dispose();
     }
 
     public static event ILContext.Manipulator DashUpdate {
-        add => dashUpdate = new ILHook(AccessTools.Method(typeof(CelestePlayer), "DashUpdate"), value);
+        add => dashUpdate = new ILHook(AccessTools.Method(typeof(global::Celeste.Player), "DashUpdate"), value);
         remove => dashUpdate.Dispose();
     }
 }

@@ -3,7 +3,6 @@ using HarmonyLib;
 
 namespace MonoMod.Cil;
 
-// The method's instructions.
 public class ILContext : List<CodeInstruction> {
     public delegate void Manipulator(ILContext il);
 }
@@ -14,7 +13,7 @@ public class ILCursor(ILContext context) {
     private int index;
 
     public bool TryGotoNext(MoveType moveType, Func<CodeInstruction, bool> predicate) {
-        int found = context.FindIndex(index, instr => predicate(instr));
+        int found = context.FindIndex(index, predicate.Invoke);
         index = found < 0 ? index : found + 1;
         return found >= 0;
     }

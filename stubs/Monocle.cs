@@ -25,7 +25,7 @@ public class Hitbox(float width, float height, float x = 0f, float y = 0f) {
 
 public class Scene {
     public List<Entity> Entities = new();
-    public float TimeActive;
+    private int frames;
 
     public void Add(Entity entity) {
         Entities.Add(entity);
@@ -33,11 +33,11 @@ public class Scene {
     }
 
     public void Update() {
-        TimeActive += 1f / 60f;
+        frames++;
         Array.ForEach(Entities.ToArray(), entity => entity.Update());
     }
 
-    public bool OnInterval(float interval) => (int)((TimeActive - 1f / 60f) / interval) < (int)(TimeActive / interval);
+    public bool OnInterval(float interval) => frames % (int)(interval * 60f) == 0;
 }
 
 public class StateMachine {

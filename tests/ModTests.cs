@@ -86,7 +86,7 @@ public class ModTests : IDisposable {
     public void SampleTriggerHalvesTheSpeedThenAddsItBackOnce() {
         SampleTrigger trigger = new(Data(), Vector2.Zero);
         level.Add(trigger);
-        player.Speed = new Vector2(200f, 0f);
+        player.Speed = new(200f, 0f);
         trigger.OnEnter(player);
         Assert.Equal(new Vector2(100f, 0f), player.Speed);
         player.StateMachine.State = Player.StDash;
