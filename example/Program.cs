@@ -1,4 +1,4 @@
-// The start: the loader's and the game's part, then a level played.
+// The start: the host's part, then a level played.
 using Celeste;
 using Celeste.Mod;
 using Celeste.Mod.exampleMod.Entities;

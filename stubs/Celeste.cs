@@ -24,7 +24,9 @@ public class Level : Scene {
 
 public class Actor(Vector2 position) : Entity(position) { }
 
-public class Solid(Vector2 position, float width, float height, bool safe) : Entity(position, new Hitbox(width, height)) { }
+public class Solid : Entity {
+    public Solid(Vector2 position, float width, float height, bool safe) : base(position, new Hitbox(width, height)) { }
+}
 
 public class Trigger(EntityData data, Vector2 offset) : Entity(data.Position + offset, new Hitbox(data.Width, data.Height)) {
     public virtual void OnEnter(Player player) { }
@@ -52,7 +54,6 @@ public class SaveData {
     public Assists Assists;
 }
 
-// A super dash (Assists.SuperDashing) lasts longer and keeps its speed.
 public class Player : Actor {
     public const int StNormal = 0, StDash = 2;
     public Vector2 Speed;

@@ -33,7 +33,6 @@ public class EverestModuleSession { }
 public class EverestModuleSaveData { }
 
 public class ButtonBinding(Buttons button, Keys key) {
-    // What the host presses this frame.
     public static List<Enum> Played = new();
     public bool Pressed => Played.Contains(button) || Played.Contains(key);
 }

@@ -9,12 +9,12 @@ public static class Player {
     private static ILHook dashBegin, dashUpdate;
 
     public static event ILContext.Manipulator DashBegin {
-        add => dashBegin = new ILHook(AccessTools.Method(typeof(global::Celeste.Player), "DashBegin"), value);
+        add => dashBegin = new ILHook(AccessTools.Method("Celeste.Player:DashBegin"), value);
         remove => dashBegin.Dispose();
     }
 
     public static event ILContext.Manipulator DashUpdate {
-        add => dashUpdate = new ILHook(AccessTools.Method(typeof(global::Celeste.Player), "DashUpdate"), value);
+        add => dashUpdate = new ILHook(AccessTools.Method("Celeste.Player:DashUpdate"), value);
         remove => dashUpdate.Dispose();
     }
 }

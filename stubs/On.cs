@@ -1,4 +1,4 @@
-// Stand-in for the On hooks that Everest generates: a hook wraps the original.
+// Stand-in for the On hooks that Everest generates.
 using CelestePlayer = Celeste.Player;
 
 namespace On.Celeste;

@@ -30,12 +30,12 @@ public class ModTests : IDisposable {
         return player.StateMachine.State;
     }
 
-    private int DashFrames() {
+    private (int frames, float speed) Dash() {
         int frames = 0;
         while (Frame() == Player.StDash) {
             frames++;
         }
-        return frames;
+        return (frames, player.Speed.X);
     }
 
     private static EntityData Data(string key = "", bool value = false) => new() { Position = Vector2.One, Width = 16, Height = 8, Values = { [key] = value } };
@@ -43,14 +43,15 @@ public class ModTests : IDisposable {
     [Fact]
     public void SuperBindNeedsSuperModeAPressAndADash() {
         player.StateMachine.State = Player.StDash;
-        int plain = DashFrames();
+        var plain = Dash();
         Assert.Equal(Player.StNormal, Frame(Keys.F));
         level.Session.SetFlag("SuperMode");
         Assert.Equal(Player.StNormal, Frame());
         Assert.Equal(Player.StDash, Frame(Keys.F));
-        Assert.True(DashFrames() > plain);
+        var super = Dash();
+        Assert.True(super.frames > plain.frames && super.speed > plain.speed);
         Assert.False(norvaRelModule.startedSuperDash);
-        level.Session.SetFlag("SuperMode", false);
+        new Level().Begin();
         norvaRelModuleSettings.SuperMode = true;
         Assert.Equal(Player.StNormal, Frame(Keys.F));
         player.Dashes = 1;
@@ -60,12 +61,14 @@ public class ModTests : IDisposable {
     [Fact]
     public void UnloadTakesOffEveryHook() {
         player.StateMachine.State = Player.StDash;
-        int plain = DashFrames();
+        var plain = Dash();
         module.Unload();
+        new Level().Begin();
+        Assert.Same(level.Session, norvaRelModule.session);
         norvaRelModuleSettings.SuperMode = norvaRelModule.startedSuperDash = true;
         Assert.Equal(Player.StNormal, Frame(Keys.F));
         player.StateMachine.State = Player.StDash;
-        Assert.Equal(plain, DashFrames());
+        Assert.Equal(plain, Dash());
         Assert.True(norvaRelModule.startedSuperDash);
         module.Load();
     }
