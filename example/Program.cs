@@ -32,7 +32,7 @@ void Play(string step, int frames = 1) {
 }
 
 ButtonBinding.Played.Add(Keys.F);
-Play("F");
+Play("F, mode off");
 superModeTrigger.OnEnter(player);
 ButtonBinding.Played.Add(Keys.F);
 Play("SuperModeTrigger, F");
@@ -43,5 +43,5 @@ sampleTrigger.OnLeave(player);
 Play("SampleTrigger left");
 ((PlayerCollider)sampleEntity.Components[1]).OnCollide(player);
 Play("SampleEntity touched");
-Play("2 seconds", 120);
+Play("2 seconds (confetti)", 120);
 module.Unload();
