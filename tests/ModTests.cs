@@ -14,7 +14,7 @@ public class ModTests : IDisposable {
     private readonly Player player = new(Vector2.Zero);
 
     public ModTests() {
-        norvaRelModuleSettings.SuperMode = norvaRelModule.startedSuperDash = false;
+        norvaRelModule.startedSuperDash = false;
         module.LoadSettings();
         module.Load();
         level.Begin();
@@ -46,13 +46,14 @@ public class ModTests : IDisposable {
         var plain = Dash();
         Assert.Equal(Player.StNormal, Frame(Keys.F));
         level.Session.SetFlag("SuperMode");
+        ButtonBinding.Played.Add(Buttons.A);
         Assert.Equal(Player.StNormal, Frame());
         Assert.Equal(Player.StDash, Frame(Keys.F));
         var super = Dash();
         Assert.True(super.frames > plain.frames && super.speed > plain.speed);
         Assert.False(norvaRelModule.startedSuperDash);
         new Level().Begin();
-        norvaRelModuleSettings.SuperMode = true;
+        norvaRelModule.Settings.SuperMode = true;
         Assert.Equal(Player.StNormal, Frame(Keys.F));
         player.Dashes = 1;
         Assert.Equal(Player.StDash, Frame(Keys.F));
@@ -65,7 +66,7 @@ public class ModTests : IDisposable {
         module.Unload();
         new Level().Begin();
         Assert.Same(level.Session, norvaRelModule.session);
-        norvaRelModuleSettings.SuperMode = norvaRelModule.startedSuperDash = true;
+        norvaRelModule.Settings.SuperMode = norvaRelModule.startedSuperDash = true;
         Assert.Equal(Player.StNormal, Frame(Keys.F));
         player.StateMachine.State = Player.StDash;
         Assert.Equal(plain, Dash());

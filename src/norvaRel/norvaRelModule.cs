@@ -13,9 +13,9 @@ public class norvaRelModule : EverestModule {
     public static norvaRelModule Instance { get; private set; }
 
     /// <summary>
-    /// Static setting, checked alongside the session flag in modUpdate.
+    /// Global setting, checked alongside the session flag in modUpdate.
     /// </summary>
-    private static bool specialEnabled => norvaRelModuleSettings.SuperMode;
+    private static bool specialEnabled => Settings.SuperMode;
 
     public override Type SettingsType => typeof(norvaRelModuleSettings);
     public static norvaRelModuleSettings Settings => (norvaRelModuleSettings)Instance._Settings;

@@ -4,12 +4,12 @@ namespace Celeste.Mod.norvaRel;
 
 public class norvaRelModuleSettings : EverestModuleSettings {
     /// <summary>
-    /// Defaults to the A button on a controller and F on a keyboard.
+    /// Defaults to the right stick's click on a controller, as A jumps, and F on a keyboard.
     /// </summary>
-    [DefaultButtonBinding(Buttons.A, Keys.F)]
+    [DefaultButtonBinding(Buttons.RightStick, Keys.F)]
     public ButtonBinding SuperBind { get; set; }
     /// <summary>
-    /// Static, so one value is shared by every settings instance; off by default.
+    /// Shown in the mod's options and saved with them; off by default.
     /// </summary>
-    public static bool SuperMode { get; set; } = false;
+    public bool SuperMode { get; set; } = false;
 }
