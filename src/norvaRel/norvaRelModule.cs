@@ -15,7 +15,7 @@ public class norvaRelModule : EverestModule {
     /// <summary>
     /// Global setting, checked alongside the session flag in modUpdate.
     /// </summary>
-    private static bool specialEnabled => Settings.SuperMode;
+    private static bool superModeEnabled => Settings.SuperMode;
 
     public override Type SettingsType => typeof(norvaRelModuleSettings);
     public static norvaRelModuleSettings Settings => (norvaRelModuleSettings)Instance._Settings;
@@ -90,7 +90,7 @@ public class norvaRelModule : EverestModule {
         // Runs after the normal update, so a press starts the dash in the same frame.
         orig.Invoke(player);
         // Needs a press, at least one dash, and either the global option or the session flag.
-        if (Settings.SuperBind.Pressed && player.Dashes > 0 && (specialEnabled || session.GetFlag("SuperMode"))) {
+        if (Settings.SuperBind.Pressed && player.Dashes > 0 && (superModeEnabled || session.GetFlag("SuperMode"))) {
             startedSuperDash = true;
             player.StateMachine.State = Player.StDash;
             player.StartDash();
